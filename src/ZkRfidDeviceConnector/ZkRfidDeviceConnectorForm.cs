@@ -965,7 +965,7 @@ namespace ZkRfidDeviceConnectorForm
             try
             {
                 AccessUtils.DayScheduleBlock block = new AccessUtils.DayScheduleBlock();
-                return this.axCZKEM1.SetTZInfo(_machineNumber, 1, block.GetTZStringZK(weekTimeZone));
+                return this.axCZKEM1.SetTZInfo(_machineNumber, timeZoneNumber, block.GetTZStringZK(weekTimeZone));
             }
             catch
             {
