@@ -19,10 +19,13 @@ namespace ZkRfidExample
             TerminalUser ana = new TerminalUser { EnrollNumber = 1, Name = "Ana", CardNumber = "1001" };
             ana.Templates[0] = "TVNTUzIxAAAD";
             terminal.Users.Add(ana);
-            terminal.Records.Add(new TerminalRecord { EnrollNumber = 1, VerifyMode = 1, InOutMode = 0, Time = new DateTime(2026, 12, 9, 8, 0, 0) });
-            terminal.Records.Add(new TerminalRecord { EnrollNumber = 1, VerifyMode = 1, InOutMode = 1, Time = new DateTime(2026, 12, 9, 17, 30, 0) });
+            terminal.Punch(1, 1, 0, new DateTime(2026, 12, 9, 8, 0, 0));
+            terminal.Punch(1, 1, 1, new DateTime(2026, 12, 9, 17, 30, 0));
 
             connector.ErrorConnectingDevice += (sender, e) => Console.WriteLine("Error: " + e.Message);
+            connector.ConnectedDevice += (sender, idDevice) => Console.WriteLine("Event: device " + idDevice + " connected");
+            connector.UserVerify += (sender, e) => Console.WriteLine("Event: user {0} punched at {1:yyyy-MM-dd HH:mm}, state {2}", e.EnrollNumber, e.Time, e.State);
+            connector.RFIDCardVerify += (sender, e) => Console.WriteLine("Event: card " + e.CardNumber + " shown");
 
             Console.WriteLine("Connected: " + connector.ConnectEthernet());
             Console.WriteLine("Firmware: " + connector.FirmwareVersion());
@@ -35,6 +38,10 @@ namespace ZkRfidExample
             {
                 Console.WriteLine("User {0} {1}, card {2}, privilege {3}", user["enrollNumber"], user["name"], user["cardNumber"], user["privilege"]);
             }
+
+            // Ana punches and shows her card at the terminal while the connector is connected
+            terminal.Punch(1, 4, 0, new DateTime(2026, 12, 10, 8, 5, 0));
+            terminal.ShowCard(1001);
 
             foreach (DataRow record in connector.GetGeneralLogData(false, DateTime.Now, DateTime.Now).Rows)
             {

@@ -30,7 +30,15 @@ namespace ZkRfidDeviceConnectorForm
                             needSentTwoCards, numberToAddTwoCards, useGroups, addHoursInDaylightSavings, deviceTimeZone, valueAddInSummerTime, timeAndAccessMovementDefinedInDevice, exclusiveTaskDevice, secondsToIgnoreMovementsFromIntegrationDevice, realTimeMovs)
         {
             if (!isAdms)
+            {
                 this.axCZKEM1 = new zkemkeeper.CZKEM();
+                this.axCZKEM1.OnAttTransaction += this.CtrlBioComm_OnAttTransaction;
+                this.axCZKEM1.OnConnected += this.CtrlBioComm_OnConnected;
+                this.axCZKEM1.OnDisConnected += this.CtrlBioComm_OnDisConnected;
+                this.axCZKEM1.OnFingerFeature += this.CtrlBioComm_OnFingerFeature;
+                this.axCZKEM1.OnHIDNum += this.CtrlBioComm_OnHIDNum;
+                this.axCZKEM1.OnVerify += this.CtrlBioComm_OnVerify;
+            }
 
             _isReleasingMoviments = false;
             this._deviceType = DevicesType.ZkRfid;

@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using Axzkemkeeper;
+
 namespace zkemkeeper
 {
     public class CZKEM
@@ -16,6 +18,16 @@ namespace zkemkeeper
         private TerminalUser _lastUser;
         private int _userCursor;
         private int _recordCursor;
+        private readonly Queue<TerminalRecord> _realTimeBuffer = new Queue<TerminalRecord>();
+
+        #region Events to the connected PC
+        public event EventHandler OnConnected;
+        public event EventHandler OnDisConnected;
+        public event EventHandler<_IZKEMEvents_OnAttTransactionEvent> OnAttTransaction;
+        public event EventHandler<_IZKEMEvents_OnFingerFeatureEvent> OnFingerFeature;
+        public event EventHandler<_IZKEMEvents_OnHIDNumEvent> OnHIDNum;
+        public event EventHandler<_IZKEMEvents_OnVerifyEvent> OnVerify;
+        #endregion
 
         #region The terminal's memory
         public List<TerminalUser> Users { get; } = new List<TerminalUser>();
@@ -41,12 +53,20 @@ namespace zkemkeeper
         public bool Connect_Net(string ipAddress, int port)
         {
             this._connected = this._pcCommPassword == this.CommPassword;
+
+            if (this._connected)
+                this.OnConnected?.Invoke(this, EventArgs.Empty);
+
             return this.Connected();
         }
 
         public void Disconnect()
         {
+            if (!this._connected)
+                return;
+
             this._connected = false;
+            this.OnDisConnected?.Invoke(this, EventArgs.Empty);
         }
 
         public void GetLastError(ref int errorCode)
@@ -59,9 +79,49 @@ namespace zkemkeeper
             return this.Connected();
         }
 
+        // Raises one buffered event a call
         public bool GetRTLog(int machineNumber)
         {
-            return this.Connected() && this.NoData();
+            if (!this.Connected())
+                return false;
+            if (this._realTimeBuffer.Count == 0)
+                return this.NoData();
+
+            this.RaiseAttTransaction(this._realTimeBuffer.Dequeue());
+            return true;
+        }
+        #endregion
+
+        #region What a person does at the terminal
+        // The record is stored, and reaches a connected PC at once, or waits in the real-time buffer
+        public void Punch(int enrollNumber, int verifyMode, int inOutMode, DateTime time)
+        {
+            TerminalRecord record = new TerminalRecord { EnrollNumber = enrollNumber, VerifyMode = verifyMode, InOutMode = inOutMode, Time = time };
+            this.Records.Add(record);
+
+            if (this._connected)
+                this.RaiseAttTransaction(record);
+            else
+                this._realTimeBuffer.Enqueue(record);
+        }
+
+        public void ShowCard(int cardNumber)
+        {
+            if (this._connected)
+                this.OnHIDNum?.Invoke(this, new _IZKEMEvents_OnHIDNumEvent { cardNumber = cardNumber });
+        }
+
+        public void PlaceFinger(int score)
+        {
+            if (this._connected)
+                this.OnFingerFeature?.Invoke(this, new _IZKEMEvents_OnFingerFeatureEvent { score = score });
+        }
+
+        // The person verifies as that user: the user's id when the terminal holds that user, -1 when nobody matched
+        public void Verify(int enrollNumber)
+        {
+            if (this._connected)
+                this.OnVerify?.Invoke(this, new _IZKEMEvents_OnVerifyEvent { userID = this.FindUser(enrollNumber) != null ? enrollNumber : -1 });
         }
         #endregion
 
@@ -414,6 +474,22 @@ namespace zkemkeeper
                 return this.Connected() && this.NoData();
 
             return this.Change(() => change(user));
+        }
+
+        private void RaiseAttTransaction(TerminalRecord record)
+        {
+            this.OnAttTransaction?.Invoke(this, new _IZKEMEvents_OnAttTransactionEvent
+            {
+                enrollNumber = record.EnrollNumber,
+                verifyMethod = record.VerifyMode,
+                attState = record.InOutMode,
+                year = record.Time.Year,
+                month = record.Time.Month,
+                day = record.Time.Day,
+                hour = record.Time.Hour,
+                minute = record.Time.Minute,
+                second = record.Time.Second
+            });
         }
 
         private TerminalUser FindUser(int enrollNumber)
