@@ -139,8 +139,7 @@ namespace zkemkeeper
             if (this._userCursor >= this.Users.Count)
                 return this.NoData();
 
-            this._lastUser = this.Users[this._userCursor++];
-            enrollNumber = this._lastUser.EnrollNumber;
+            enrollNumber = this.Users[this._userCursor++].EnrollNumber;
             return this.GetUserInfo(machineNumber, enrollNumber, ref name, ref password, ref privilege, ref enabled);
         }
 
