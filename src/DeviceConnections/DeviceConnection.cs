@@ -72,6 +72,8 @@ namespace DeviceConnections
         #endregion
 
         #region Events
+        // Delegates rather than events, as each terminal raises them itself with this.X(sender, args);
+        // the empty handler lets a terminal raise one that nobody subscribed to.
         public EventHandler<DeviceConnVerifyEventArgs> UserVerify = delegate { };
         public EventHandler<DeviceConnNotVerifyEventArgs> UserNotVerify = delegate { };
         public EventHandler<RFIDCardVerifyEventArgs> RFIDCardVerify = delegate { };
