@@ -32,12 +32,13 @@ namespace ZkRfidDeviceConnectorForm
             if (!isAdms)
             {
                 this.axCZKEM1 = new zkemkeeper.CZKEM();
-                this.axCZKEM1.OnAttTransaction += this.CtrlBioComm_OnAttTransaction;
-                this.axCZKEM1.OnConnected += this.CtrlBioComm_OnConnected;
-                this.axCZKEM1.OnDisConnected += this.CtrlBioComm_OnDisConnected;
-                this.axCZKEM1.OnFingerFeature += this.CtrlBioComm_OnFingerFeature;
-                this.axCZKEM1.OnHIDNum += this.CtrlBioComm_OnHIDNum;
-                this.axCZKEM1.OnVerify += this.CtrlBioComm_OnVerify;
+                this.axCZKEM1.OnAttTransaction += (enrollNumber, isInValid, attState, verifyMethod, year, month, day, hour, minute, second) =>
+                        this.CtrlBioComm_OnAttTransaction(this.axCZKEM1, new Axzkemkeeper._IZKEMEvents_OnAttTransactionEvent(enrollNumber, isInValid, attState, verifyMethod, year, month, day, hour, minute, second));
+                this.axCZKEM1.OnConnected += () => this.CtrlBioComm_OnConnected(this.axCZKEM1, EventArgs.Empty);
+                this.axCZKEM1.OnDisConnected += () => this.CtrlBioComm_OnDisConnected(this.axCZKEM1, EventArgs.Empty);
+                this.axCZKEM1.OnFingerFeature += (score) => this.CtrlBioComm_OnFingerFeature(this.axCZKEM1, new Axzkemkeeper._IZKEMEvents_OnFingerFeatureEvent(score));
+                this.axCZKEM1.OnHIDNum += (cardNumber) => this.CtrlBioComm_OnHIDNum(this.axCZKEM1, new Axzkemkeeper._IZKEMEvents_OnHIDNumEvent(cardNumber));
+                this.axCZKEM1.OnVerify += (userID) => this.CtrlBioComm_OnVerify(this.axCZKEM1, new Axzkemkeeper._IZKEMEvents_OnVerifyEvent(userID));
             }
 
             _isReleasingMoviments = false;
@@ -458,7 +459,7 @@ namespace ZkRfidDeviceConnectorForm
                     string tmpData = string.Empty;
                     int tmpLength = -1;
 
-                    for (int i = 0; i < 9; i++)
+                    for (int i = 0; i < 10; i++)
                     {
                         if (this.axCZKEM1.GetUserTmpStr(this._machineNumber, dwEnrollNumber, i, ref tmpData, ref tmpLength))
                         {
@@ -990,12 +991,11 @@ namespace ZkRfidDeviceConnectorForm
             try
             {
 
-                bool retorno = true;
+                bool retorno = false;
 
                 this.axCZKEM1.EnableDevice(_machineNumber, false);
 
-                if (RFIDCardnumber != "0")
-                    this.axCZKEM1.SetStrCardNumber(RFIDCardnumber);
+                this.axCZKEM1.SetStrCardNumber(RFIDCardnumber);
 
                 if (this.axCZKEM1.SetUserInfo(_machineNumber, dwEnrollNumber, name, password, privilege, enabled))
                 {

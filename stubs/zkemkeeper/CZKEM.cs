@@ -5,8 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Axzkemkeeper;
-
 namespace zkemkeeper
 {
     public class CZKEM
@@ -20,13 +18,14 @@ namespace zkemkeeper
         private int _recordCursor;
         private readonly Queue<TerminalRecord> _realTimeBuffer = new Queue<TerminalRecord>();
 
-        #region Events to the connected PC
-        public event EventHandler OnConnected;
-        public event EventHandler OnDisConnected;
-        public event EventHandler<_IZKEMEvents_OnAttTransactionEvent> OnAttTransaction;
-        public event EventHandler<_IZKEMEvents_OnFingerFeatureEvent> OnFingerFeature;
-        public event EventHandler<_IZKEMEvents_OnHIDNumEvent> OnHIDNum;
-        public event EventHandler<_IZKEMEvents_OnVerifyEvent> OnVerify;
+        #region Events to the connected PC: plain values, no sender
+        public event Action OnConnected;
+        public event Action OnDisConnected;
+        // Enroll number, 0 for a valid punch, in/out state, verify method, year, month, day, hour, minute, second
+        public event Action<int, int, int, int, int, int, int, int, int, int> OnAttTransaction;
+        public event Action<int> OnFingerFeature;
+        public event Action<int> OnHIDNum;
+        public event Action<int> OnVerify;
         #endregion
 
         #region The terminal's memory
@@ -55,7 +54,7 @@ namespace zkemkeeper
             this._connected = this._pcCommPassword == this.CommPassword;
 
             if (this._connected)
-                this.OnConnected?.Invoke(this, EventArgs.Empty);
+                this.OnConnected?.Invoke();
 
             return this.Connected();
         }
@@ -66,7 +65,7 @@ namespace zkemkeeper
                 return;
 
             this._connected = false;
-            this.OnDisConnected?.Invoke(this, EventArgs.Empty);
+            this.OnDisConnected?.Invoke();
         }
 
         public void GetLastError(ref int errorCode)
@@ -108,20 +107,20 @@ namespace zkemkeeper
         public void ShowCard(int cardNumber)
         {
             if (this._connected)
-                this.OnHIDNum?.Invoke(this, new _IZKEMEvents_OnHIDNumEvent { cardNumber = cardNumber });
+                this.OnHIDNum?.Invoke(cardNumber);
         }
 
         public void PlaceFinger(int score)
         {
             if (this._connected)
-                this.OnFingerFeature?.Invoke(this, new _IZKEMEvents_OnFingerFeatureEvent { score = score });
+                this.OnFingerFeature?.Invoke(score);
         }
 
         // The person verifies as that user: the user's id when the terminal holds that user, -1 when nobody matched
         public void Verify(int enrollNumber)
         {
             if (this._connected)
-                this.OnVerify?.Invoke(this, new _IZKEMEvents_OnVerifyEvent { userID = this.FindUser(enrollNumber) != null ? enrollNumber : -1 });
+                this.OnVerify?.Invoke(this.FindUser(enrollNumber) != null ? enrollNumber : -1);
         }
         #endregion
 
@@ -271,6 +270,7 @@ namespace zkemkeeper
         #endregion
 
         #region Writes
+        // The card stays set for every later SetUserInfo until another is set
         public bool SetStrCardNumber(string cardNumber)
         {
             return this.Change(() => this._nextCardNumber = cardNumber);
@@ -295,10 +295,7 @@ namespace zkemkeeper
             user.Enabled = enabled;
 
             if (this._nextCardNumber != null)
-            {
                 user.CardNumber = this._nextCardNumber;
-                this._nextCardNumber = null;
-            }
 
             return true;
         }
@@ -477,18 +474,8 @@ namespace zkemkeeper
 
         private void RaiseAttTransaction(TerminalRecord record)
         {
-            this.OnAttTransaction?.Invoke(this, new _IZKEMEvents_OnAttTransactionEvent
-            {
-                enrollNumber = record.EnrollNumber,
-                verifyMethod = record.VerifyMode,
-                attState = record.InOutMode,
-                year = record.Time.Year,
-                month = record.Time.Month,
-                day = record.Time.Day,
-                hour = record.Time.Hour,
-                minute = record.Time.Minute,
-                second = record.Time.Second
-            });
+            this.OnAttTransaction?.Invoke(record.EnrollNumber, 0, record.InOutMode, record.VerifyMode,
+                    record.Time.Year, record.Time.Month, record.Time.Day, record.Time.Hour, record.Time.Minute, record.Time.Second);
         }
 
         private TerminalUser FindUser(int enrollNumber)

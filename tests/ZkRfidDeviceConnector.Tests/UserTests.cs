@@ -10,6 +10,7 @@ namespace ZkRfidDeviceConnectorTests
         public void WritesReadsAndEditsUsers()
         {
             var terminal = new TestTerminal();
+            terminal.Memory.Users[0].Templates[9] = "TEMPLATE-NINE";
             terminal.Connector.ConnectEthernet();
 
             Assert.True(terminal.Connector.SetUserInfo(2, "Bruno", "", 0, true, "1002", "", ""));
@@ -17,7 +18,7 @@ namespace ZkRfidDeviceConnectorTests
 
             DataRow ana = terminal.Connector.GetUserInfo(1).Rows[0];
             Assert.Equal(new object[] { "1", "Ana", "", 14, true, "1001" }, new[] { ana[0], ana[1], ana[2], ana[3], ana[4], ana[5] });
-            Assert.Equal(2, ((DataTable)ana["fingers"]).Rows.Count);
+            Assert.Equal(3, ((DataTable)ana["fingers"]).Rows.Count);
 
             DataTable users = terminal.Connector.GetAllUserInfo();
             Assert.Equal(3, users.Rows.Count);
@@ -39,15 +40,18 @@ namespace ZkRfidDeviceConnectorTests
         }
 
         [Fact]
-        public void CardZeroIsNotWritten()
+        public void RefusedWriteFailsAndNoCardIsCarriedToTheNextUser()
         {
             var terminal = new TestTerminal();
+
+            Assert.False(terminal.Connector.SetUserInfo(2, "Bruno", "", 0, true, "1002", "", ""));
+
             terminal.Connector.ConnectEthernet();
+            Assert.True(terminal.Connector.SetUserInfo(2, "Bruno", "", 0, true, "1002", "", ""));
+            Assert.True(terminal.Connector.SetUserInfo(3, "Carla", "", 0, true, "0", "", ""));
 
-            Assert.True(terminal.Connector.SetUserInfo(1, "Ana Maria", "", 0, true, "0", "", ""));
-
-            Assert.Equal("Ana Maria", terminal.Memory.Users[0].Name);
-            Assert.Equal("1001", terminal.Memory.Users[0].CardNumber);
+            Assert.Equal("1002", terminal.Memory.Users[1].CardNumber);
+            Assert.Equal("0", terminal.Memory.Users[2].CardNumber);
         }
     }
 }
