@@ -129,8 +129,7 @@ namespace ZkRfidDeviceConnectorForm
         {
             if (e.userID == -1)
             {
-                DateTime dateTime = DateTime.Now;
-                this.UserNotVerify(this, new DeviceConnNotVerifyEventArgs(_idDevice, _name, _ip, dateTime));
+                this.UserNotVerify(this, new DeviceConnNotVerifyEventArgs(_idDevice, _name, _ip, DateTime.Now));
             }
         }
 
